@@ -325,9 +325,9 @@ public static class TextureExtension {
 			{
 				Color c = pixels[x + point.y * w];
 				// A pixel stops the scan when it is solid black line art or already holds the
-				// opaque fill colour. A fill colour with alpha 0 never stops it, so repaints rely
-				// on the queue checks instead.
-				if ((c == aFillColor && c.a != 0f) || c == Color.black)
+				// fill colour at any alpha, so a span painted once is not scanned again and a
+				// transparent fill does not requeue its rows without end.
+				if ((c == aFillColor && c.a != 0f) || c == aFillColor || c == Color.black)
 				{
 					if (!maxCheck)
 					{
@@ -373,7 +373,7 @@ public static class TextureExtension {
 			for (int x = point.x - 1; x >= 0; x--)
 			{
 				Color c = pixels[x + point.y * w];
-				if ((c == aFillColor && c.a != 0f) || c == Color.black)
+				if ((c == aFillColor && c.a != 0f) || c == aFillColor || c == Color.black)
 					break;
 				
 					pixels[x + point.y * w] = aFillColor;
@@ -415,7 +415,7 @@ public static class TextureExtension {
 			{
 				Color c = pixels[x + point.y * w];
 				// This condition also stops on the fill colour at any alpha, so a transparent fill
-				// colour ends a span here, unlike in FloodFillArea.
+				// colour ends a span here, as in FloodFillArea.
 				if ((c == aFillColor && c.a != 0f) || c == aFillColor || c == Color.black)
 				{
 					if (!maxCheck)
