@@ -1,0 +1,5 @@
+using UnityEngine;
+
+// A component of the design object that GalleryDemo switches off and on.
+public class Tester : MonoBehaviour {
+}
