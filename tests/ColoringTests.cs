@@ -45,13 +45,13 @@ public class ColoringTests : SceneTest
 	[Fact]
 	public void FirstTimeUpdateClearsTheBackgroundUpToTheLines()
 	{
-		var coloring = Design(Picture(8, 8, (x, y) => x == 4 ? Color.black : Color.white));
+		var coloring = Design(Picture(64, 64, (x, y) => x == 60 ? Color.black : Color.white));
 
 		coloring.FirstTimeUpdate();
 
 		var background = new Color(0.96862745f, 0.972549f, 0.98039216f, 0f);
-		Assert.Equal(new[] { background, background, background, background, Color.black, Blank, Blank, Blank },
-			coloring.maskedSpriteTexture.GetPixels(0, 7, 8, 1));
+		var row = Enumerable.Repeat(background, 60).Append(Color.black).Concat(Enumerable.Repeat(Blank, 3));
+		Assert.Equal(row, coloring.maskedSpriteTexture.GetPixels(0, 63, 64, 1));
 	}
 
 	[Fact]

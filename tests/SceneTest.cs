@@ -21,6 +21,7 @@ public abstract class SceneTest : IDisposable
 		AppController.isReadyToPaint = AppController.isFloodFIll = AppController.isRemover = false;
 		AppController.isSound = true;
 		AppController.saveDesignLoad = null;
+		Application.levelAsked = -1;
 		new GameObject("Main Camera").AddComponent<Camera>();
 	}
 
