@@ -151,13 +151,18 @@ namespace UnityEngine
 
 		public bool isDone { get { return true; } }
 
+		Texture2D decoded;
+
 		public Texture2D texture
 		{
 			get
 			{
-				var tex = new Texture2D(1, 1);
-				LoadImageIntoTexture(tex);
-				return tex;
+				if (decoded == null)
+				{
+					decoded = new Texture2D(1, 1);
+					LoadImageIntoTexture(decoded);
+				}
+				return decoded;
 			}
 		}
 
