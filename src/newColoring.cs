@@ -327,7 +327,7 @@ public static class TextureExtension {
 				// A pixel stops the scan when it is solid black line art or already holds the
 				// fill colour at any alpha, so a span painted once is not scanned again and a
 				// transparent fill does not requeue its rows without end.
-				if ((c == aFillColor && c.a != 0f) || c == aFillColor || c == Color.black)
+				if (c == aFillColor || c == Color.black)
 				{
 					if (!maxCheck)
 					{
@@ -373,7 +373,7 @@ public static class TextureExtension {
 			for (int x = point.x - 1; x >= 0; x--)
 			{
 				Color c = pixels[x + point.y * w];
-				if ((c == aFillColor && c.a != 0f) || c == aFillColor || c == Color.black)
+				if (c == aFillColor || c == Color.black)
 					break;
 				
 					pixels[x + point.y * w] = aFillColor;
