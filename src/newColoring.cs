@@ -207,18 +207,18 @@ public class newColoring : MonoBehaviour {
 				
 				for (int i = 0; i < AfterMixing.Length; i++) {
 					{
-						if (AfterMixing [i] == new Color (0.98039216f, 0.98039216f, 0.98039216f, 0f)) {
-							Debug.Log (AfterMixing [i] + "  If");
+						if (BeforeMixing [i] == new Color (0.98039216f, 0.98039216f, 0.98039216f, 0f)) {
+							Debug.Log (BeforeMixing [i] + "  If");
 							AppController.allow = false;
 
 
 							break;
 						} else {
-							Debug.Log (AfterMixing [i] + " else");
+							Debug.Log (BeforeMixing [i] + " else");
 							AppController.allow = true;
-							// Only the first element of the zero-initialised array is ever tested,
+							// Only the first texture pixel under the brush square is ever tested,
 							// because both branches break, so each call sets AppController.allow
-							// from that one element and reads no brush or texture pixel.
+							// from that one pixel.
 							break;
 						}
 

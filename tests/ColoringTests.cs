@@ -66,6 +66,9 @@ public class ColoringTests : SceneTest
 		Assert.True(AppController.allow);
 		appear.PaintIt(new Vector2(-5000, -5000));
 		Assert.True(AppController.allow);
+		appear.maskedSpriteTexture.FloodFillArea(0, 0, new Color(0.98039216f, 0.98039216f, 0.98039216f, 0f));
+		appear.PaintIt(new Vector2(540, 960));
+		Assert.False(AppController.allow);
 
 		AppController.allow = false;
 		AppController.isSound = false;
