@@ -64,8 +64,8 @@ public class TestColor : MonoBehaviour {
 		
 		Sprite spr = GetComponent<SpriteRenderer>().sprite;
 		Texture2D tx = new Texture2D((int)GetComponent<SpriteRenderer>().sprite.rect.width, (int)GetComponent<SpriteRenderer>().sprite.rect.height);
-		int width1 = ((Texture)tx).width;
-		int height1 = ((Texture)tx).height;
+		int width1 = tx.width;
+		int height1 = tx.height;
 
 		// Pixels are read from the texture's origin, not from the sprite rect, so this is correct
 		// only when the sprite spans its whole texture.
@@ -93,8 +93,8 @@ public class TestColor : MonoBehaviour {
 		
 		Sprite spr = GetComponent<SpriteRenderer>().sprite;
 		Texture2D tx = new Texture2D((int)GetComponent<SpriteRenderer>().sprite.rect.width, (int)GetComponent<SpriteRenderer>().sprite.rect.height);
-		int width1 = ((Texture)tx).width;
-		int height1 = ((Texture)tx).height;
+		int width1 = tx.width;
+		int height1 = tx.height;
 
 		pixels = GetComponent<SpriteRenderer>().sprite.texture.GetPixels(0, 0, width1, height1);
 
@@ -122,8 +122,8 @@ public class TestColor : MonoBehaviour {
 			if (File.Exists(picPath))
 			{
 				byte[] filedata = File.ReadAllBytes(picPath);
-				int width1 = ((Texture)GetComponent<SpriteRenderer>().sprite.texture).width;
-				int height1 = ((Texture)GetComponent<SpriteRenderer>().sprite.texture).height;
+				int width1 = GetComponent<SpriteRenderer>().sprite.texture.width;
+				int height1 = GetComponent<SpriteRenderer>().sprite.texture.height;
 				// LoadImage resizes the texture to the PNG's size, so the screen dimensions here
 				// are only initial values. The current sprite's rect is reused and must fit the
 				// loaded image.

@@ -111,8 +111,8 @@ public class newColoring : MonoBehaviour {
 
 		originalSpriteTexture = GetComponent<SpriteRenderer> ().sprite.texture;
 
-		int EndX = ((Texture)originalSpriteTexture).width;
-		int EndY = ((Texture)originalSpriteTexture).height;
+		int EndX = originalSpriteTexture.width;
+		int EndY = originalSpriteTexture.height;
 	
 		maskedSpriteTexture = new Texture2D (EndX, EndY, TextureFormat.RGBA32, false);
 
@@ -164,7 +164,7 @@ public class newColoring : MonoBehaviour {
 		// This is the screen position of the sprite's bottom-left corner, found by taking half the
 		// mapped texture size away from its centre. For example, with a centre at x=540 and a
 		// mapped width of 800, the corner is at 540-400=140.
-		targetRectPosition_BottomLeft = new Vector2 (transformPixelPosition.x - AppController.getMWidth(((Texture)maskedSpriteTexture).width) / 2f, transformPixelPosition.y - AppController.getMHeight(((Texture)maskedSpriteTexture).height) / 2f);
+		targetRectPosition_BottomLeft = new Vector2 (transformPixelPosition.x - AppController.getMWidth(maskedSpriteTexture.width) / 2f, transformPixelPosition.y - AppController.getMHeight(maskedSpriteTexture.height) / 2f);
 		
 
 		switch (action)
@@ -178,15 +178,15 @@ public class newColoring : MonoBehaviour {
 
 			Vector2 inStartPos = new Vector2 (aa.x - targetRectPosition_BottomLeft.x, aa.y - targetRectPosition_BottomLeft.y);
 
-			Vector2 startPos = new Vector2(AppController.getRWidth(inStartPos.x / 2f) - ((Texture)brushTexture).width / 2, AppController.getRHeight(inStartPos.y / 2f) - ((Texture)brushTexture).height / 2);
-			Vector2 endPos = new Vector2(AppController.getRWidth(inStartPos.x / 2f) + ((Texture)brushTexture).width / 2, AppController.getRHeight(inStartPos.y / 2f) + ((Texture)brushTexture).height / 2);
+			Vector2 startPos = new Vector2(AppController.getRWidth(inStartPos.x / 2f) - brushTexture.width / 2, AppController.getRHeight(inStartPos.y / 2f) - brushTexture.height / 2);
+			Vector2 endPos = new Vector2(AppController.getRWidth(inStartPos.x / 2f) + brushTexture.width / 2, AppController.getRHeight(inStartPos.y / 2f) + brushTexture.height / 2);
 
 			// Clamp(v, 0, v) only raises negatives to 0. For example, a start x of -12 becomes 0
 			// and 30 stays 30.
 			int positionDirection = Mathf.RoundToInt(Mathf.Clamp(startPos.x, 0, startPos.x));
 			int convertedPositionRectangle = Mathf.RoundToInt(Mathf.Clamp(startPos.y, 0, startPos.y));
-			int positionEndDirection = Mathf.RoundToInt(Mathf.Clamp(endPos.x, endPos.x, ((Texture)originalSpriteTexture).width));
-			int convertedPositionEndRectangle = Mathf.RoundToInt(Mathf.Clamp(endPos.y, endPos.y, ((Texture)originalSpriteTexture).height));
+			int positionEndDirection = Mathf.RoundToInt(Mathf.Clamp(endPos.x, endPos.x, originalSpriteTexture.width));
+			int convertedPositionEndRectangle = Mathf.RoundToInt(Mathf.Clamp(endPos.y, endPos.y, originalSpriteTexture.height));
 
 			int countPosition = positionDirection - Mathf.RoundToInt(startPos.x);
 			int countPositionRectangle = convertedPositionRectangle - Mathf.RoundToInt(startPos.y);
@@ -245,12 +245,12 @@ public class newColoring : MonoBehaviour {
 		// This is the same near-white as CreateDummySprite but with alpha 0. The fill routines
 		// treat alpha 0 as fillable, so every non-black pixel becomes a fill target.
 		Color color1 = new Color (0.996f, 0.996f, 0.996f, 0f);
-		int totalAmount = ((Texture)maskedSpriteTexture).width * ((Texture)maskedSpriteTexture).height;
+		int totalAmount = maskedSpriteTexture.width * maskedSpriteTexture.height;
 		Color[] colors = new Color[totalAmount];
-		Color[] currentColor = maskedSpriteTexture.GetPixels (0, 0, ((Texture)maskedSpriteTexture).width, ((Texture)maskedSpriteTexture).height);
+		Color[] currentColor = maskedSpriteTexture.GetPixels (0, 0, maskedSpriteTexture.width, maskedSpriteTexture.height);
 		// This overwrites the masked pixels read just above with the source sprite's pixels. For a
 		// saved design no recolouring follows, so the saved colours are copied straight across.
-		colors = originalSpriteTexture.GetPixels (0, 0, ((Texture)maskedSpriteTexture).width, ((Texture)maskedSpriteTexture).height);
+		colors = originalSpriteTexture.GetPixels (0, 0, maskedSpriteTexture.width, maskedSpriteTexture.height);
 		
 		if (!updateDesign)
 		{
@@ -263,7 +263,7 @@ public class newColoring : MonoBehaviour {
 			}
 		}
 
-		maskedSpriteTexture.SetPixels(0, 0, ((Texture)maskedSpriteTexture).width, ((Texture)maskedSpriteTexture).height, colors);
+		maskedSpriteTexture.SetPixels(0, 0, maskedSpriteTexture.width, maskedSpriteTexture.height, colors);
 		maskedSpriteTexture.Apply();
 	}
 
@@ -283,15 +283,15 @@ public class newColoring : MonoBehaviour {
 
 		brushTextureColor1D = brushTexture.GetPixels ();
 
-		brushTextureColor = new Color[((Texture)brushTexture).width, ((Texture)brushTexture).height];
+		brushTextureColor = new Color[brushTexture.width, brushTexture.height];
 
-		for (int x = 0; x < ((Texture)brushTexture).height; x++)
+		for (int x = 0; x < brushTexture.height; x++)
 		{
-			for (int y = 0; y < ((Texture)brushTexture).width; y++)
+			for (int y = 0; y < brushTexture.width; y++)
 			{
 				// The flat array is row-major, with index = row * width + column. It is stored as
 				// [column, row], so the first index of brushTextureColor is x.
-				brushTextureColor [y, x] = brushTextureColor1D[x * ((Texture)brushTexture).width + y];
+				brushTextureColor [y, x] = brushTextureColor1D[x * brushTexture.width + y];
 			}
 		}
 	}
@@ -307,8 +307,8 @@ public static class TextureExtension {
 		int conditionCheck = 0;
 		bool maxCheck = false;
 		Point point;
-		int w = ((Texture)aTex).width;
-		int h = ((Texture)aTex).height;
+		int w = aTex.width;
+		int h = aTex.height;
 		Color[] pixels = aTex.GetPixels();
 		// aX and aY must lie inside the texture, since the start index aX + aY * w is not
 		// range-checked. The pixel there fixes the colour that neighbours must match.
@@ -402,8 +402,8 @@ public static class TextureExtension {
 		int conditionCheck = 0;
 		bool maxCheck = false;
 		Point point;
-		int w = ((Texture)aTex).width;
-		int h = ((Texture)aTex).height;
+		int w = aTex.width;
+		int h = aTex.height;
 		Color[] pixels = aTex.GetPixels();
 		Color mainColor = pixels[aX + aY * w];
 		Queue<Point> queue = new Queue<Point>();
@@ -486,8 +486,8 @@ public static class TextureExtension {
 		
 		int conditionCheck = 0;
 		bool maxCheck = false;
-		int w = ((Texture)aTex).width;
-		int h = ((Texture)aTex).height;
+		int w = aTex.width;
+		int h = aTex.height;
 		Color[] pixels = aTex.GetPixels();
 		Color mainColor = pixels[aX + aY * w];
 		Queue<Point> queue = new Queue<Point>();
@@ -568,8 +568,8 @@ public static class TextureExtension {
 		int conditionCheck = 0;
 		bool maxCheck = false;
 		Point point;
-		int w = ((Texture)aTex).width;
-		int h = ((Texture)aTex).height;
+		int w = aTex.width;
+		int h = aTex.height;
 		Color[] pixels = aTex.GetPixels();
 		Color mainColor = pixels[aX + aY * w];
 		Queue<Point> queue = new Queue<Point>();
@@ -695,8 +695,8 @@ public static class TextureExtension {
 	{
 
 		Point point;
-		int w = ((Texture)aTex).width;
-		int h = ((Texture)aTex).height;
+		int w = aTex.width;
+		int h = aTex.height;
 		Color[] pixels = aTex.GetPixels();
 		Color mainColor = pixels[aX + aY * w];
 		Queue<Point> queue = new Queue<Point>();
