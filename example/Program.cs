@@ -19,7 +19,7 @@ coloring.brushTexture = new Texture2D(16, 16);
 if (args.Length > 0)
 {
 	var picture = new Texture2D(1, 1);
-	ImageConversion.LoadImage(picture, File.ReadAllBytes(args[0]));
+	picture.LoadImage(File.ReadAllBytes(args[0]));
 	spriteRenderer.sprite = Sprite.Create(picture, new Rect(0, 0, picture.width, picture.height), new Vector2(0.5f, 0.5f));
 	coloring.blankPage = true;
 }

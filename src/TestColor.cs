@@ -128,7 +128,7 @@ public class TestColor : MonoBehaviour {
 				// are only initial values. The current sprite's rect is reused and must fit the
 				// loaded image.
 				Texture2D texture2D = new Texture2D(Screen.width, Screen.height, TextureFormat.RGBA32, false);
-				ImageConversion.LoadImage(texture2D, filedata);
+				texture2D.LoadImage(filedata);
 				Rect rectSprite = new Rect(0f, 0f, (float)Screen.width, (float)Screen.height);
 				GetComponent<SpriteRenderer>().sprite = Sprite.Create(texture2D, GetComponent<SpriteRenderer>().sprite.rect, new Vector2(0.5f, 0.5f));
 

@@ -272,7 +272,7 @@ public class newColoring : MonoBehaviour {
 	{
 		Debug.Log ("check");
 
-		TextureExtension.FloodFillArea (maskedSpriteTexture, Mathf.RoundToInt (AppController.getRWidth (2f)), Mathf.RoundToInt (AppController.getRWidth (-0.1f)), new Color(0.96862745f, 0.972549f, 0.98039216f, 0f));
+		maskedSpriteTexture.FloodFillArea (Mathf.RoundToInt (AppController.getRWidth (2f)), Mathf.RoundToInt (AppController.getRWidth (-0.1f)), new Color(0.96862745f, 0.972549f, 0.98039216f, 0f));
 
 		maskedSpriteTexture.Apply ();
 	}

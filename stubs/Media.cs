@@ -79,7 +79,7 @@ namespace UnityEngine
 
 	public static class ImageConversion
 	{
-		public static bool LoadImage(Texture2D tex, byte[] data)
+		public static bool LoadImage(this Texture2D tex, byte[] data)
 		{
 			tex.LoadPng(data);
 			return true;

@@ -20,7 +20,7 @@ public class ScreenTests : SceneTest
 	static Texture2D Saved(string name)
 	{
 		var tex = new Texture2D(1, 1);
-		ImageConversion.LoadImage(tex, File.ReadAllBytes(Path.Combine(Snapshots, name)));
+		tex.LoadImage(File.ReadAllBytes(Path.Combine(Snapshots, name)));
 		return tex;
 	}
 
