@@ -62,7 +62,6 @@ public class TestColor : MonoBehaviour {
 	public void TakeScreenshot()
 	{
 		
-		Sprite spr = GetComponent<SpriteRenderer>().sprite;
 		Texture2D tx = new Texture2D((int)GetComponent<SpriteRenderer>().sprite.rect.width, (int)GetComponent<SpriteRenderer>().sprite.rect.height);
 		int width1 = tx.width;
 		int height1 = tx.height;
@@ -91,7 +90,6 @@ public class TestColor : MonoBehaviour {
 	public void TakeScreenshot1()
 	{
 		
-		Sprite spr = GetComponent<SpriteRenderer>().sprite;
 		Texture2D tx = new Texture2D((int)GetComponent<SpriteRenderer>().sprite.rect.width, (int)GetComponent<SpriteRenderer>().sprite.rect.height);
 		int width1 = tx.width;
 		int height1 = tx.height;
@@ -122,14 +120,11 @@ public class TestColor : MonoBehaviour {
 			if (File.Exists(picPath))
 			{
 				byte[] filedata = File.ReadAllBytes(picPath);
-				int width1 = GetComponent<SpriteRenderer>().sprite.texture.width;
-				int height1 = GetComponent<SpriteRenderer>().sprite.texture.height;
 				// LoadImage resizes the texture to the PNG's size, so the screen dimensions here
 				// are only initial values. The current sprite's rect is reused and must fit the
 				// loaded image.
 				Texture2D texture2D = new Texture2D(Screen.width, Screen.height, TextureFormat.RGBA32, false);
 				texture2D.LoadImage(filedata);
-				Rect rectSprite = new Rect(0f, 0f, (float)Screen.width, (float)Screen.height);
 				GetComponent<SpriteRenderer>().sprite = Sprite.Create(texture2D, GetComponent<SpriteRenderer>().sprite.rect, new Vector2(0.5f, 0.5f));
 
 			}

@@ -188,9 +188,6 @@ public class newColoring : MonoBehaviour {
 			int positionEndDirection = Mathf.RoundToInt(Mathf.Clamp(endPos.x, endPos.x, originalSpriteTexture.width));
 			int convertedPositionEndRectangle = Mathf.RoundToInt(Mathf.Clamp(endPos.y, endPos.y, originalSpriteTexture.height));
 
-			int countPosition = positionDirection - Mathf.RoundToInt(startPos.x);
-			int countPositionRectangle = convertedPositionRectangle - Mathf.RoundToInt(startPos.y);
-
 			int widthTotal = positionEndDirection - positionDirection;
 			int heightTotal = convertedPositionEndRectangle - convertedPositionRectangle;
 
@@ -203,7 +200,6 @@ public class newColoring : MonoBehaviour {
 				Color[] AfterMixing = new Color[actualTotalSize];
 				Color[] BeforeMixing = maskedSpriteTexture.GetPixels(positionDirection, convertedPositionRectangle, widthTotal, heightTotal);
 
-				Color[] brushPixels = brushTexture.GetPixels(0, 0, widthTotal, heightTotal);
 				
 				for (int i = 0; i < AfterMixing.Length; i++) {
 					{
@@ -245,12 +241,9 @@ public class newColoring : MonoBehaviour {
 		// This is the same near-white as CreateDummySprite but with alpha 0. The fill routines
 		// treat alpha 0 as fillable, so every non-black pixel becomes a fill target.
 		Color color1 = new Color (0.996f, 0.996f, 0.996f, 0f);
-		int totalAmount = maskedSpriteTexture.width * maskedSpriteTexture.height;
-		Color[] colors = new Color[totalAmount];
-		Color[] currentColor = maskedSpriteTexture.GetPixels (0, 0, maskedSpriteTexture.width, maskedSpriteTexture.height);
-		// This overwrites the masked pixels read just above with the source sprite's pixels. For a
-		// saved design no recolouring follows, so the saved colours are copied straight across.
-		colors = originalSpriteTexture.GetPixels (0, 0, maskedSpriteTexture.width, maskedSpriteTexture.height);
+		// For a saved design no recolouring follows, so the saved colours are copied straight
+		// across.
+		Color[] colors = originalSpriteTexture.GetPixels (0, 0, maskedSpriteTexture.width, maskedSpriteTexture.height);
 		
 		if (!updateDesign)
 		{
