@@ -12,7 +12,7 @@ public class GalleryDemo : MonoBehaviour
 
 	public Texture2D galleryImage;
 
-    bool wwwTest;
+    bool photoRequested;
 
     int width, height;
 
@@ -55,17 +55,17 @@ public class GalleryDemo : MonoBehaviour
 
 
             // The load block below runs only while this is set.
-            wwwTest = true;
-            AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-            AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
-            AndroidJavaClass jc1 = new AndroidJavaClass("com.ils.gallery.UnityBinder");
-            jc1.CallStatic("OpenGallery", jo);
+            photoRequested = true;
+            AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+            AndroidJavaObject currentActivity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
+            AndroidJavaClass galleryBinder = new AndroidJavaClass("com.ils.gallery.UnityBinder");
+            galleryBinder.CallStatic("OpenGallery", currentActivity);
 
 
         }
 
         // Polled every frame until the file request finishes.
-        if (www != null && www.isDone && wwwTest)
+        if (www != null && www.isDone && photoRequested)
         {
 			
             var t = new Texture2D(www.texture.width, www.texture.height);
@@ -78,7 +78,7 @@ public class GalleryDemo : MonoBehaviour
 
             // Pivot at the centre, 100 pixels per world unit.
             renderer.sprite = Sprite.Create(t, new Rect(0, 0, t.width, t.height), new Vector2(0.5f, 0.5f), 100);
-            wwwTest = false;
+            photoRequested = false;
             AppController.isReadyToPaint = false;
             // Disabling this component also stops the tap check above.
             GetComponent<GalleryDemo>().enabled = false;

@@ -63,12 +63,12 @@ public class TestColor : MonoBehaviour {
 	{
 		
 		Texture2D tx = new Texture2D((int)GetComponent<SpriteRenderer>().sprite.rect.width, (int)GetComponent<SpriteRenderer>().sprite.rect.height);
-		int width1 = tx.width;
-		int height1 = tx.height;
+		int width = tx.width;
+		int height = tx.height;
 
 		// Pixels are read from the texture's origin, not from the sprite rect, so this is correct
 		// only when the sprite spans its whole texture.
-		pixels = GetComponent<SpriteRenderer>().sprite.texture.GetPixels(0, 0, width1, height1);
+		pixels = GetComponent<SpriteRenderer>().sprite.texture.GetPixels(0, 0, width, height);
 
 		tx.SetPixels(pixels);
 		tx.Apply();
@@ -91,10 +91,10 @@ public class TestColor : MonoBehaviour {
 	{
 		
 		Texture2D tx = new Texture2D((int)GetComponent<SpriteRenderer>().sprite.rect.width, (int)GetComponent<SpriteRenderer>().sprite.rect.height);
-		int width1 = tx.width;
-		int height1 = tx.height;
+		int width = tx.width;
+		int height = tx.height;
 
-		pixels = GetComponent<SpriteRenderer>().sprite.texture.GetPixels(0, 0, width1, height1);
+		pixels = GetComponent<SpriteRenderer>().sprite.texture.GetPixels(0, 0, width, height);
 
 		tx.SetPixels(pixels);
 		tx.Apply();

@@ -29,7 +29,7 @@ public class newColoring : MonoBehaviour {
 	Vector2 targetRectPosition_BottomLeft;
 	Vector2 touchPos;
 	Color spritecolor;
-	float newAlphaVelue;
+	float newAlphaValue;
 	[HideInInspector]
 	public Color[] pix;
 
@@ -75,10 +75,10 @@ public class newColoring : MonoBehaviour {
 		switch (action) {
 
 		case ACTION.APPEAR:
-			newAlphaVelue = 1;
+			newAlphaValue = 1;
 			break;
 		case ACTION.DISAPPEAR:
-			newAlphaVelue = 0;
+			newAlphaValue = 0;
 			break;
 		}
 
@@ -174,22 +174,22 @@ public class newColoring : MonoBehaviour {
 
 			// This undoes the object's scale around its screen centre. localScale.y is used for
 			// both axes, so it assumes uniform scale.
-			Vector2 aa = new Vector2 ((touchPos.x - transformPixelPosition.x) / transform.localScale.y + transformPixelPosition.x, (touchPos.y - transformPixelPosition.y) / transform.localScale.y + transformPixelPosition.y);
+			Vector2 unscaledTouchPos = new Vector2 ((touchPos.x - transformPixelPosition.x) / transform.localScale.y + transformPixelPosition.x, (touchPos.y - transformPixelPosition.y) / transform.localScale.y + transformPixelPosition.y);
 
-			Vector2 inStartPos = new Vector2 (aa.x - targetRectPosition_BottomLeft.x, aa.y - targetRectPosition_BottomLeft.y);
+			Vector2 inStartPos = new Vector2 (unscaledTouchPos.x - targetRectPosition_BottomLeft.x, unscaledTouchPos.y - targetRectPosition_BottomLeft.y);
 
 			Vector2 startPos = new Vector2(AppController.getRWidth(inStartPos.x / 2f) - brushTexture.width / 2, AppController.getRHeight(inStartPos.y / 2f) - brushTexture.height / 2);
 			Vector2 endPos = new Vector2(AppController.getRWidth(inStartPos.x / 2f) + brushTexture.width / 2, AppController.getRHeight(inStartPos.y / 2f) + brushTexture.height / 2);
 
 			// Clamp(v, 0, v) only raises negatives to 0. For example, a start x of -12 becomes 0
 			// and 30 stays 30.
-			int positionDirection = Mathf.RoundToInt(Mathf.Clamp(startPos.x, 0, startPos.x));
-			int convertedPositionRectangle = Mathf.RoundToInt(Mathf.Clamp(startPos.y, 0, startPos.y));
-			int positionEndDirection = Mathf.RoundToInt(Mathf.Clamp(endPos.x, endPos.x, originalSpriteTexture.width));
-			int convertedPositionEndRectangle = Mathf.RoundToInt(Mathf.Clamp(endPos.y, endPos.y, originalSpriteTexture.height));
+			int startX = Mathf.RoundToInt(Mathf.Clamp(startPos.x, 0, startPos.x));
+			int startY = Mathf.RoundToInt(Mathf.Clamp(startPos.y, 0, startPos.y));
+			int endX = Mathf.RoundToInt(Mathf.Clamp(endPos.x, endPos.x, originalSpriteTexture.width));
+			int endY = Mathf.RoundToInt(Mathf.Clamp(endPos.y, endPos.y, originalSpriteTexture.height));
 
-			int widthTotal = positionEndDirection - positionDirection;
-			int heightTotal = convertedPositionEndRectangle - convertedPositionRectangle;
+			int widthTotal = endX - startX;
+			int heightTotal = endY - startY;
 
 			if (widthTotal >= 0 && heightTotal >= 0)
 			{
@@ -198,7 +198,7 @@ public class newColoring : MonoBehaviour {
 				int actualTotalSize = widthTotal * heightTotal;
 
 				Color[] AfterMixing = new Color[actualTotalSize];
-				Color[] BeforeMixing = maskedSpriteTexture.GetPixels(positionDirection, convertedPositionRectangle, widthTotal, heightTotal);
+				Color[] BeforeMixing = maskedSpriteTexture.GetPixels(startX, startY, widthTotal, heightTotal);
 
 				
 				for (int i = 0; i < AfterMixing.Length; i++) {
@@ -240,7 +240,7 @@ public class newColoring : MonoBehaviour {
 
 		// This is the same near-white as CreateDummySprite but with alpha 0. The fill routines
 		// treat alpha 0 as fillable, so every non-black pixel becomes a fill target.
-		Color color1 = new Color (0.996f, 0.996f, 0.996f, 0f);
+		Color transparentWhite = new Color (0.996f, 0.996f, 0.996f, 0f);
 		// For a saved design no recolouring follows, so the saved colours are copied straight
 		// across.
 		Color[] colors = originalSpriteTexture.GetPixels (0, 0, maskedSpriteTexture.width, maskedSpriteTexture.height);
@@ -251,7 +251,7 @@ public class newColoring : MonoBehaviour {
 			{
 				if (colors[i] != Color.black)
 				{
-					colors[i] = color1;
+					colors[i] = transparentWhite;
 				}
 			}
 		}
