@@ -110,7 +110,7 @@ public class GalleryDemo : MonoBehaviour
     /// </summary>
     void ResizedTexture()
     {
-        bg.transform.localEulerAngles = new Vector3(0, 0, 0);
+        bg.transform.localEulerAngles = Vector3.zero;
         if (www.texture.width > www.texture.height)
         {
             if (www.texture.width > 2000)
@@ -134,7 +134,7 @@ public class GalleryDemo : MonoBehaviour
         if (sr == null)
             return;
 
-        bg.transform.localScale = new Vector3(1, 1, 1);
+        bg.transform.localScale = Vector3.one;
         float width = sr.sprite.bounds.size.x;
         float height = sr.sprite.bounds.size.y;
 

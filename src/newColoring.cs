@@ -17,7 +17,7 @@ public class newColoring : MonoBehaviour {
 	public int stepSize = 1;	
 	
 	
-	Color color = new Color (0, 0, 0, 0);
+	Color color = Color.clear;
 
 	int count;
 	public Texture2D originalSpriteTexture;

@@ -86,7 +86,7 @@ namespace UnityEngine
 		Transform parentTransform;
 		internal List<Transform> children = new List<Transform>();
 		public Vector3 localPosition;
-		public Vector3 localScale = new Vector3(1, 1, 1);
+		public Vector3 localScale = Vector3.one;
 		public Vector3 localEulerAngles;
 
 		public Vector3 position

@@ -36,7 +36,7 @@ public class ColoringTests : SceneTest
 		Assert.Equal(64, fromResources.maskedSpriteTexture.width);
 		Assert.All(fromResources.maskedSpriteTexture.GetPixels(), c => Assert.Equal(Blank, c));
 
-		var saved = Columns(Red, new Color(0, 0, 0, 0), Color.black, Color.white);
+		var saved = Columns(Red, Color.clear, Color.black, Color.white);
 		AppController.saveDesignLoad = SpriteOf(saved);
 		var reloaded = Design(null, coloring => coloring.updateDesign = true);
 		Assert.Equal(saved.GetPixels(), reloaded.maskedSpriteTexture.GetPixels());
