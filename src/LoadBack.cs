@@ -24,7 +24,7 @@ public class LoadBack : MonoBehaviour {
                 }
                 else
                 {
-                    image.GetComponent<TestColor>().TakeScreenshot1();
+                    image.GetComponent<TestColor>().TakeMagicScreenshot();
                 }
             }
 

@@ -87,7 +87,7 @@ public class TestColor : MonoBehaviour {
 	}
 
 
-	public void TakeScreenshot1()
+	public void TakeMagicScreenshot()
 	{
 		
 		Texture2D tx = new Texture2D((int)GetComponent<SpriteRenderer>().sprite.rect.width, (int)GetComponent<SpriteRenderer>().sprite.rect.height);

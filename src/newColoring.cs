@@ -69,7 +69,7 @@ public class newColoring : MonoBehaviour {
 		// FirstTime then rewrites that copy.
 		tempSprite = GetComponent<SpriteRenderer>().sprite;
 		originalSpriteTexture = tempSprite.texture;
-		burshWork ();
+		brushWork ();
 		CreateDummySprite ();
 		FirstTime ();
 		switch (action) {
@@ -271,7 +271,7 @@ public class newColoring : MonoBehaviour {
 	}
 
 
-	public void burshWork()
+	public void brushWork()
 	{
 
 		brushTextureColor1D = brushTexture.GetPixels ();
