@@ -58,7 +58,7 @@ Console.WriteLine("1. design opened: {0} x {1}, {2} pixels of line art", masked.
 floodFillButton.FloodFill();
 coloring.FirstTimeUpdate();
 Console.WriteLine("2. flood-fill tool chosen (paint {0}, flood fill {1}, remover {2}); background cleared",
-	AppController.isReadyToPaint, AppController.isFloodFIll, AppController.isRemover);
+	AppController.isReadyToPaint, AppController.isFloodFill, AppController.isRemover);
 
 var before = masked.GetPixels();
 masked.FloodFillArea(masked.width / 2, masked.height / 2, new Color(0.9f, 0.2f, 0.2f, 1));

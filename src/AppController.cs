@@ -8,7 +8,7 @@ public class AppController {
 
 	public static bool _isDialog;
 	public static bool isReadyToPaint;
-	public static bool isFloodFIll;
+	public static bool isFloodFill;
 	public static bool isRemover;
 	public static bool isSound = true;
 	public static bool isSameColor;

@@ -51,7 +51,7 @@ public class newColoring : MonoBehaviour {
 
 	void Awake()
 	{
-		AppController.isFloodFIll = true;
+		AppController.isFloodFill = true;
 
 		if (!updateDesign)
 		{

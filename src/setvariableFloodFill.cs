@@ -32,7 +32,7 @@ public class setvariableFloodFill : MonoBehaviour {
 		// Entering flood-fill mode turns off painting and the remover, so only one tool flag is
 		// active at a time.
 		AppController.isReadyToPaint = false;
-		AppController.isFloodFIll = true;
+		AppController.isFloodFill = true;
 		AppController.isRemover = false;
 		// The click plays only while sound is on and no click is already playing, so fast taps do
 		// not stack.

@@ -38,7 +38,7 @@ public class setvariablePaint : MonoBehaviour {
 		// Selecting the brush turns off flood fill and the remover so the input handling paints
 		// strokes.
 		AppController.isReadyToPaint = true;
-		AppController.isFloodFIll = false;
+		AppController.isFloodFill = false;
 		AppController.isRemover = false;
 	}
 }

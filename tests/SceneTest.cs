@@ -18,7 +18,7 @@ public abstract class SceneTest : IDisposable
 		Host.NewScene();
 		Application.storagePath = Directory.CreateTempSubdirectory().FullName;
 		AppController._isDialog = AppController.allow = AppController.isSameColor = false;
-		AppController.isReadyToPaint = AppController.isFloodFIll = AppController.isRemover = false;
+		AppController.isReadyToPaint = AppController.isFloodFill = AppController.isRemover = false;
 		AppController.isSound = true;
 		AppController.saveDesignLoad = null;
 		Application.levelAsked = -1;

@@ -32,7 +32,7 @@ public class ScreenTests : SceneTest
 		Host.Step();
 
 		floodFill.FloodFill();
-		Assert.True(AppController.isFloodFIll);
+		Assert.True(AppController.isFloodFill);
 		Assert.False(AppController.isReadyToPaint || AppController.isRemover);
 		var click = floodFill.GetComponent<AudioSource>();
 		Assert.True(click.isPlaying);
@@ -43,7 +43,7 @@ public class ScreenTests : SceneTest
 
 		paint.paintDrag();
 		Assert.True(AppController.isReadyToPaint);
-		Assert.False(AppController.isFloodFIll || AppController.isRemover);
+		Assert.False(AppController.isFloodFill || AppController.isRemover);
 		Assert.True(paint.GetComponent<AudioSource>().isPlaying);
 	}
 
